@@ -169,13 +169,15 @@ namespace 收钱快报
         /// How long the receive loop waits before it tries a server it could not reach again.
         /// </summary>
         public static int 重连间隔毫秒 = 3000;
+        public static string 服务器地址 = ConfigurationManager.AppSettings["服务器地址"];
+        public static int 服务器端口 = int.Parse(ConfigurationManager.AppSettings["服务器端口"]);
 
         public void 创建连接()
         {
             var s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             try
             {
-                s.Connect(ConfigurationManager.AppSettings["服务器地址"], int.Parse(ConfigurationManager.AppSettings["服务器端口"]));
+                s.Connect(服务器地址, 服务器端口);
             }
             catch (SocketException)
             {

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -20,7 +22,53 @@ namespace 收钱快报
             窗口.Controls.Add(收银台框);
             窗口.Controls.Add(提示标签);
             公共功能.提示标签 = 提示标签;
+            连接收钱快报服务();
             Application.Run(窗口);
+            收钱快报服务.退出();
+        }
+
+        /// <summary>
+        /// Sets 收钱快报服务's hooks, then, off the UI thread, keeps its connection, turns payment
+        /// notifications on as soon as the server can be reached, asks for the server's time and
+        /// sends a heartbeat every 在线服务.登陆值.心跳时间间隔 seconds.
+        /// </summary>
+        public static void 连接收钱快报服务()
+        {
+            收钱快报服务.外部处理 = (socket, 类型) => false;
+            收钱快报服务.完成扫码 = () => 公共功能.提示("扫码完成");
+            收钱快报服务.取消付款 = () => 公共功能.提示("付款已取消");
+            收钱快报服务.充值完成 = 天数 => 公共功能.提示("充值完成:" + 天数 + "天");
+            收钱快报服务.收款码扫码通知 = 收款;
+            // 开启扫码提示服务 waits for the server's reply, so it is asked only over a live connection.
+            收钱快报服务.主窗口类开启扫码提示服务 = 开启 => 收钱快报服务.心跳() && 收钱快报服务.开启扫码提示服务(开启).Contains("已开启");
+            收钱快报服务.合并收款码扫码通知 = () => false;
+            功能函数.唯一后台线程(保持连接);
+        }
+
+        private static void 收款(string 金额)
+        {
+            try
+            {
+                公共功能.提示("收款 " + 金额 + " 元");
+                进销存.销售明细.处理收款(网络时间.Now, null, decimal.Parse(金额, CultureInfo.InvariantCulture), 0);
+            }
+            catch (Exception e)
+            {
+                公共功能.记录异常(e, "收款");
+            }
+        }
+
+        private static void 保持连接()
+        {
+            收钱快报服务.def.保持连接();
+            while (!收钱快报服务.主窗口类开启扫码提示服务(true))
+                Thread.Sleep(3000);
+            收钱快报服务.def.获取时间Now(DateTime.Now);
+            while (true)
+            {
+                Thread.Sleep(在线服务.登陆值.心跳时间间隔 * 1000);
+                收钱快报服务.心跳();
+            }
         }
 
         /// <summary>

@@ -96,6 +96,7 @@ namespace 收钱快报
                 合成方法 = null;
                 if (百度语音合成.播报人编号词典.TryGetValue(value, out _名称) == true)
                 {
+                    合成方法 = new 百度语音合成 { 播报人 = this }; 重置();
                 }
                 else if (阿里语音合成播报人编号词典.TryGetValue(value, out _名称))
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Media;
 using System.Threading;
 using System.IO;
 using System.Reflection;
@@ -50,12 +51,35 @@ namespace 收钱快报
             try
             {
                 公共功能.提示("收款 " + 金额 + " 元");
+                播报(金额);
                 进销存.销售明细.处理收款(网络时间.Now, null, decimal.Parse(金额, CultureInfo.InvariantCulture), 0);
             }
             catch (Exception e)
             {
                 公共功能.记录异常(e, "收款");
             }
+        }
+
+        /// <summary>
+        /// The voice that announces payments.
+        /// </summary>
+        public static 语音合成人类 播报人 = new 语音合成人类("度小美", 50, 50, 50);
+
+        /// <summary>
+        /// Speaks the amount: the cached sound of the phrase, else one synthesised now and cached;
+        /// it plays without blocking.
+        /// </summary>
+        private static void 播报(string 金额)
+        {
+            var 短语 = "收款" + 金额 + "元";
+            var 路径 = 播报人.取声音路径(短语);
+            if (!File.Exists(路径))
+            {
+                var 声音 = 播报人.合成(短语);
+                if (声音 == null) return;
+                File.WriteAllBytes(路径, 声音);
+            }
+            new SoundPlayer(路径).Play();
         }
 
         private static void 保持连接()

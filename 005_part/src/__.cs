@@ -14,6 +14,7 @@ namespace 进销存
 		public int 商品编号 { get; set; }
 		public string 商品名称 { get; set; }
 		public string 单位 { get; set; }
+		[SQLite.Column("商品价格")]
 		public decimal 单价 { get; set; }
 		public float 估计销量占比 { get; set; }
 

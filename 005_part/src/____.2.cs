@@ -270,8 +270,9 @@ namespace 进销存
 			{
 				var 商品 = 商品s[随机器.Next(商品s.Count)];
 				// Draws repeat until one is accepted, so products with a larger estimated share
-				// are returned more often. A share of 1 or more is always accepted.
-				if (随机器.NextDouble() <= 商品.估计销量占比)
+				// are returned more often. A share of 1 or more is always accepted. When no share
+				// is above 0, the first draw is accepted, so each has an equal chance.
+				if (随机器.NextDouble() <= 商品.估计销量占比 || 商品s.TrueForAll(a => a.估计销量占比 <= 0))
 					return 商品;
 			}
 		}

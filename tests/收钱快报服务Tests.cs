@@ -62,7 +62,7 @@ public class 通知服务Fixture : IDisposable
     }
 }
 
-public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>
+public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClassFixture<语音合成Fixture>
 {
     private readonly 通知服务Fixture 服务;
 
@@ -79,6 +79,16 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>
         var 原有 = 记录数();
         服务.推送("收款 " + 金额.ToString(System.Globalization.CultureInfo.InvariantCulture));
         通知服务Fixture.等到(() => 记录数() == 原有 + 1);
+    }
+
+    [Fact]
+    public void 推送的收款_播报的声音存于取声音路径()
+    {
+        var 金额 = (10 + new Random().Next(1, 9000) / 100m).ToString(System.Globalization.CultureInfo.InvariantCulture);
+        var 路径 = 启动.播报人.取声音路径("收款" + 金额 + "元");
+        服务.推送("收款 " + 金额);
+        通知服务Fixture.等到(() => File.Exists(路径) && new FileInfo(路径).Length > 2000);
+        Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(路径), 0, 4));
     }
 
     [Fact]

@@ -109,7 +109,8 @@ public class 进销存Tests
     public void 处理收款_仅有占比0的导入商品_返回并记下其明细()
     {
         var 前缀 = 新名();
-        导入(new[] { "条码,名称,价格" }.Concat(Enumerable.Range(0, 16).Select(i => 新条码() + "," + 前缀 + i + ",4")).ToArray());
+        // One product without a price (0) among them must not be drawn endlessly.
+        导入(new[] { "条码,名称,价格", 新条码() + "," + 前缀 + "零," }.Concat(Enumerable.Range(0, 16).Select(i => 新条码() + "," + 前缀 + i + ",4")).ToArray());
         var 单号 = 基础功能.生成单号();
         try
         {
@@ -124,6 +125,8 @@ public class 进销存Tests
             var 记录 = Assert.Single(数据库.默认.恢复ListAll<销售记录>(), r => r.单号 == 单号);
             Assert.Equal(1M, 记录.优惠金额);
             Assert.StartsWith(前缀, 记录.商品);
+            // 5 leaves a remainder of 1 that only the product priced 0 is below.
+            Assert.True(Task.Run(() => 销售明细.处理收款(DateTime.Now, null, 5, 0)).Wait(5000));
         }
         finally
         {

@@ -51,8 +51,8 @@ namespace 收钱快报
             try
             {
                 公共功能.提示("收款 " + 金额 + " 元");
-                播报(金额);
                 进销存.销售明细.处理收款(网络时间.Now, null, decimal.Parse(金额, CultureInfo.InvariantCulture), 0);
+                播报(金额);
             }
             catch (Exception e)
             {

@@ -196,7 +196,8 @@ namespace 进销存
 			// instead.
 			if (单品商品 == null || 随机器.Next(2) == 0)
 			{
-				var 选择列表 = 商品.list.FindAll(item => 余额 > item.单价);
+				// A product priced 0 leaves the balance unchanged, so it is not drawn here.
+				var 选择列表 = 商品.list.FindAll(item => 余额 > item.单价 && item.单价 > 0);
 				while (选择列表.Count > 0)
 				{
 					var 加权商品 = 加权随机选择(选择列表);

@@ -224,6 +224,7 @@ namespace 进销存
             // Rows are written in one batch only after the whole file has been read.
             数据库.默认.InsertAll(商品列表);
             商品清单.AddRange(商品列表);
+            进销存.商品.更新(null);
             return true;
         }
 

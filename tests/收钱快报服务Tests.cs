@@ -69,6 +69,9 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClas
     public 收钱快报服务Tests(通知服务Fixture 服务)
     {
         this.服务 = 服务;
+        // No products: each payment is one 未知商品 line. The draw over the products other tests
+        // leave behind can search for a long time when no combination fits the amount.
+        商品.字段list = new List<商品>();
     }
 
     [Fact]

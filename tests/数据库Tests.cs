@@ -39,6 +39,7 @@ public class 数据库Tests
         缓存图片.Set("甲", 纯色图(Color.Blue));
         清空内存缓存();
         Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)缓存图片.Get("甲")).GetPixel(1, 1).ToArgb());
+        清空内存缓存();
         缓存图片.Set("甲", 纯色图(Color.Green));
         清空内存缓存();
         Assert.Equal(Color.Green.ToArgb(), ((Bitmap)缓存图片.Get("甲")).GetPixel(1, 1).ToArgb());
@@ -50,10 +51,10 @@ public class 数据库Tests
     public void 默认_添加后恢复ListAll与ToListSql读回()
     {
         var 名称 = Guid.NewGuid().ToString();
-        默认.添加(new 测试行 { 名称 = 名称 });
         默认.添加(new 测试行 { 名称 = "其他" });
+        默认.添加(new 测试行 { 名称 = 名称 });
         Assert.Contains(默认.恢复ListAll<测试行>(), r => r.名称 == 名称);
-        var 查到 = 默认.ToListSql<测试行>("select * from 测试行 where 名称 = '" + 名称 + "'");
+        var 查到 = 默认.ToListSql<测试行>("select * from 测试行 where 编号 = (select max(编号) from 测试行)");
         Assert.Equal(名称, Assert.Single(查到).名称);
     }
 }

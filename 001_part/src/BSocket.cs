@@ -168,7 +168,7 @@ namespace 收钱快报
         /// <summary>
         /// How long the receive loop waits before it tries a server it could not reach again.
         /// </summary>
-        public static int 重连间隔毫秒 = 3000;
+        public const int 重连间隔毫秒 = 3000;
         public static string 服务器地址 = ConfigurationManager.AppSettings["服务器地址"];
         public static int 服务器端口 = int.Parse(ConfigurationManager.AppSettings["服务器端口"]);
 

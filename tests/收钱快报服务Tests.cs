@@ -95,6 +95,29 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClas
     }
 
     [Fact]
+    public void 无服务时_连接为null_接收循环等待后再试()
+    {
+        var 原端口 = CSocket.服务器端口;
+        var 监听 = new TcpListener(IPAddress.Loopback, 0);
+        监听.Start();
+        CSocket.服务器端口 = ((IPEndPoint)监听.LocalEndpoint).Port;
+        监听.Stop();
+        try
+        {
+            var 客户端 = new CSocket();
+            客户端.创建连接();
+            Assert.Null(客户端.Socket);
+            var 计时 = Stopwatch.StartNew();
+            客户端.SocketReceive();
+            Assert.True(计时.ElapsedMilliseconds >= 2500);
+        }
+        finally
+        {
+            CSocket.服务器端口 = 原端口;
+        }
+    }
+
+    [Fact]
     public void 开启扫码提示服务_返回服务端的答复()
     {
         Assert.Equal("收款通知已关闭", 收钱快报服务.开启扫码提示服务(false));

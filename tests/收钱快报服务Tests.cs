@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 using 收钱快报;
@@ -14,51 +12,20 @@ using 进销存;
 /// <summary>
 /// Starts the notification stand-in on a free port and joins the program to it as the start does.
 /// </summary>
-public class 通知服务Fixture : IDisposable
+public class 通知服务Fixture : 替身进程
 {
-    public readonly Process 进程;
-    private readonly List<string> 输出 = new List<string>();
-
     public 通知服务Fixture()
     {
-        var 监听 = new TcpListener(IPAddress.Loopback, 0);
-        监听.Start();
-        CSocket.服务器端口 = ((IPEndPoint)监听.LocalEndpoint).Port;
-        监听.Stop();
-        进程 = Process.Start(new ProcessStartInfo("mono",
-            "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "通知服务.exe") + "\" " + CSocket.服务器端口)
-        { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-        进程.OutputDataReceived += (o, e) => { lock (输出) 输出.Add(e.Data); };
-        进程.BeginOutputReadLine();
-        等到(() => 行数("listening") == 1);
-        启动.连接收钱快报服务();
+        CSocket.服务器端口 = 空闲端口();
+        启动("mono", "通知服务.exe", CSocket.服务器端口);
+        收钱快报.启动.连接收钱快报服务();
         等到(() => 行数("收到 获取时间Now") == 1);
-    }
-
-    public int 行数(string 开头)
-    {
-        lock (输出) return 输出.Count(l => l != null && l.Contains(开头));
-    }
-
-    public static void 等到(Func<bool> 条件, int 毫秒 = 15000)
-    {
-        var 结束 = DateTime.Now.AddMilliseconds(毫秒);
-        while (!条件())
-        {
-            Assert.True(DateTime.Now < 结束, "timed out");
-            Thread.Sleep(50);
-        }
     }
 
     public void 推送(string 行)
     {
         进程.StandardInput.WriteLine(行);
         进程.StandardInput.Flush();
-    }
-
-    public void Dispose()
-    {
-        进程.Kill();
     }
 }
 
@@ -81,7 +48,7 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClas
         Func<int> 记录数 = () => 数据库.默认.ToListSql<销售记录>("select * from 销售记录").Count(r => r.实收金额 == 金额);
         var 原有 = 记录数();
         服务.推送("收款 " + 金额.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        通知服务Fixture.等到(() => 记录数() == 原有 + 1);
+        替身进程.等到(() => 记录数() == 原有 + 1);
     }
 
     [Fact]
@@ -90,7 +57,7 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClas
         var 金额 = (10 + new Random().Next(1, 9000) / 100m).ToString(System.Globalization.CultureInfo.InvariantCulture);
         var 路径 = 启动.播报人.取声音路径("收款" + 金额 + "元");
         服务.推送("收款 " + 金额);
-        通知服务Fixture.等到(() => File.Exists(路径) && new FileInfo(路径).Length > 2000);
+        替身进程.等到(() => File.Exists(路径) && new FileInfo(路径).Length > 2000);
         Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(路径), 0, 4));
     }
 
@@ -98,10 +65,7 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClas
     public void 无服务时_连接为null_接收循环等待后再试()
     {
         var 原端口 = CSocket.服务器端口;
-        var 监听 = new TcpListener(IPAddress.Loopback, 0);
-        监听.Start();
-        CSocket.服务器端口 = ((IPEndPoint)监听.LocalEndpoint).Port;
-        监听.Stop();
+        CSocket.服务器端口 = 替身进程.空闲端口();
         try
         {
             var 客户端 = new CSocket();
@@ -131,7 +95,7 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClas
         var 原有 = 服务.行数("收到 获取image");
         收钱快报服务.def.获取image("");
         收钱快报服务.def.获取image(名称);
-        通知服务Fixture.等到(() => 数据库.缓存图片.Contains(名称));
+        替身进程.等到(() => 数据库.缓存图片.Contains(名称));
         Assert.Equal(160, 数据库.缓存图片.Get(名称).Width);
         Assert.Equal(原有 + 1, 服务.行数("收到 获取image"));
     }
@@ -142,7 +106,7 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClas
         网络时间.设置时间(DateTime.Now.AddHours(1).Ticks, DateTime.Now.Ticks);
         Assert.True(网络时间.Now > DateTime.Now.AddMinutes(59));
         收钱快报服务.def.获取时间Now(DateTime.Now);
-        通知服务Fixture.等到(() => Math.Abs((网络时间.Now - DateTime.Now).TotalSeconds) < 1);
+        替身进程.等到(() => Math.Abs((网络时间.Now - DateTime.Now).TotalSeconds) < 1);
     }
 
     [Fact]
@@ -156,7 +120,7 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClas
         try
         {
             收钱快报服务.def.开始充值();
-            通知服务Fixture.等到(() => 已取消);
+            替身进程.等到(() => 已取消);
             Thread.Sleep(300);
             Assert.False(已完成);
         }
@@ -172,7 +136,7 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClas
     {
         var 原值 = 在线服务.登陆值.心跳时间间隔;
         服务.推送("心跳时长 37");
-        通知服务Fixture.等到(() => 在线服务.登陆值.心跳时间间隔 == 37);
+        替身进程.等到(() => 在线服务.登陆值.心跳时间间隔 == 37);
         在线服务.登陆值.心跳时间间隔 = 原值;
     }
 }

@@ -1,10 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
-using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using Xunit;
 using 收钱快报;
@@ -13,36 +8,15 @@ using 收钱快报;
 /// Starts the text-to-speech stand-in on a free port; web requests go through it as the program's
 /// App.config sends them.
 /// </summary>
-public class 语音合成Fixture : IDisposable
+public class 语音合成Fixture : 替身进程
 {
-    private readonly Process 进程;
-    private readonly List<string> 输出 = new List<string>();
-
     public 语音合成Fixture()
     {
         // Under the test host the settings must be read before System.Net reads its own section.
         Assert.NotNull(CSocket.服务器地址);
-        var 监听 = new TcpListener(IPAddress.Loopback, 0);
-        监听.Start();
-        var 端口 = ((IPEndPoint)监听.LocalEndpoint).Port;
-        监听.Stop();
-        进程 = Process.Start(new ProcessStartInfo("python3",
-            "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "语音合成.py") + "\" " + 端口)
-        { UseShellExecute = false, RedirectStandardOutput = true });
-        进程.OutputDataReceived += (o, e) => { lock (输出) 输出.Add(e.Data); };
-        进程.BeginOutputReadLine();
-        通知服务Fixture.等到(() => 已输出("listening"));
+        var 端口 = 空闲端口();
+        启动("python3", "语音合成.py", 端口);
         WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 端口);
-    }
-
-    public bool 已输出(string 内容)
-    {
-        lock (输出) return 输出.Any(l => l != null && l.IndexOf(内容, StringComparison.OrdinalIgnoreCase) >= 0);
-    }
-
-    public void Dispose()
-    {
-        进程.Kill();
     }
 }
 
@@ -60,7 +34,7 @@ public class 语音Tests : IClassFixture<语音合成Fixture>
     {
         var 声音 = new 语音合成人类("度小宇", 50, 50, 50).合成("今天收款八元");
         Assert.Equal("RIFF", Encoding.ASCII.GetString(声音, 0, 4));
-        Assert.True(服务.已输出("per=2&tok=YOUR_BAIDU_ACCESS_TOKEN&tex=" + 功能函数.UrlEncode("今天收款八元")));
+        Assert.True(服务.行数("per=2&tok=YOUR_BAIDU_ACCESS_TOKEN&tex=" + 功能函数.UrlEncode("今天收款八元")) > 0);
     }
 
     [Fact]

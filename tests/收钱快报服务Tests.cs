@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 using 收钱快报;
 using 服务端;
@@ -82,10 +85,50 @@ public class 收钱快报服务Tests : IClassFixture<通知服务Fixture>, IClas
     }
 
     [Fact]
-    public void 开启扫码提示服务_返回服务端的答复()
+    public void 开启扫码提示服务_返回服务端的答复_不答复时限时返回空()
     {
         Assert.Equal("收款通知已关闭", 收钱快报服务.开启扫码提示服务(false));
         Assert.Equal("收款通知已开启", 收钱快报服务.开启扫码提示服务(true));
+
+        // A server that takes the connection and never answers.
+        var 监听 = new TcpListener(IPAddress.Loopback, 0);
+        监听.Start();
+        var 原服务 = 收钱快报服务.def;
+        var 原端口 = CSocket.服务器端口;
+        CSocket.服务器端口 = ((IPEndPoint)监听.LocalEndpoint).Port;
+        收钱快报服务.def = new 收钱快报服务();
+        try
+        {
+            var 答复 = Task.Run(() => 收钱快报服务.开启扫码提示服务(false));
+            Assert.True(答复.Wait(收钱快报服务.答复等待毫秒 + 5000));
+            Assert.Equal("", 答复.Result);
+        }
+        finally
+        {
+            收钱快报服务.退出();
+            收钱快报服务.def = 原服务;
+            CSocket.服务器端口 = 原端口;
+            监听.Stop();
+        }
+    }
+
+    [Fact]
+    public void 重新连接_合并通知时_在后台进行并立即返回()
+    {
+        var 日志 = Path.Combine(功能函数.数据目录, "日志.txt");
+        Func<int> 提示数 = () => File.Exists(日志) ? File.ReadAllLines(日志).Count(l => l.Contains("正在重新连接服务器")) : 0;
+        var 原有 = 提示数();
+        var 原合并 = 收钱快报服务.合并收款码扫码通知;
+        收钱快报服务.合并收款码扫码通知 = () => true;
+        try
+        {
+            Assert.True(Task.Run(() => 收钱快报服务.def.重新连接()).Wait(5000));
+            替身进程.等到(() => 提示数() == 原有 + 1);
+        }
+        finally
+        {
+            收钱快报服务.合并收款码扫码通知 = 原合并;
+        }
     }
 
     [Fact]

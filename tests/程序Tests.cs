@@ -1,6 +1,8 @@
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.ServiceModel;
+using System.Threading;
 using Xunit;
 using 收钱快报;
 using 服务端;
@@ -26,5 +28,17 @@ public class 程序Tests
     public void 在线服务_取百度访问令牌_重试一次后返回null()
     {
         Assert.Null(在线服务.取百度访问令牌());
+    }
+
+    [Fact]
+    public void ServiceInvoke_队列中的通信异常_换新客户端再试一次()
+    {
+        var 次数 = 0;
+        ServiceInvoke.Invoke(client =>
+        {
+            Interlocked.Increment(ref 次数);
+            throw new CommunicationException("连接已断开");
+        });
+        替身进程.等到(() => 次数 == 2);
     }
 }

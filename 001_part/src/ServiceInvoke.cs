@@ -33,6 +33,8 @@ namespace 收钱快报 {
         /// </summary>
         public static TResult Invoke<TResult>(Func<服务客户端, TResult> func) {
             try {
+                // Cleared as each call starts, so after a call it holds that call's last failure.
+                异常 = null;
                 try {
                     重置自动关闭时间();
                     return func(服务端());
@@ -75,8 +77,6 @@ namespace 收钱快报 {
             } finally {
                 重置自动关闭时间();
                 功能函数.唯一后台线程(进入自动关闭);
-                // Cleared on every exit, so 异常 only holds a value while a call is in progress.
-                异常 = null;
             }
         }
 
@@ -131,12 +131,13 @@ namespace 收钱快报 {
         }
         #endregion
         static void 服务客户端执行(Action<服务客户端> action) {
-            // CommunicationException is swallowed here. Other errors are logged unless the
-            // action's method name contains "异常".
+            // CommunicationException goes on to Invoke, which logs it and retries once on a new
+            // client. Other errors are logged unless the action's method name contains "异常".
             Invoke<object>(delegate (服务客户端 client) {
                 try {
                     action(client);
                 } catch(CommunicationException) {
+                    throw;
                 } catch(Exception e) {
                     if(!action.Method.Name.Contains("异常"))
                         公共功能.记录异常(e, "");

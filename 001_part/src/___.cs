@@ -22,7 +22,9 @@ namespace 收钱快报
         /// </summary>
         protected override void OnParentFontChanged(EventArgs e)
         {
-            Size sz = TextRenderer.MeasureText(Graphics.FromHwnd(Handle), Text, Parent.Font, new Size(int.MaxValue, int.MaxValue));
+            Size sz;
+            using (Graphics g = Graphics.FromHwnd(Handle))
+                sz = TextRenderer.MeasureText(g, Text, Parent.Font, new Size(int.MaxValue, int.MaxValue));
             sz.Width += 6;
             sz.Height *= 2;
             MinimumSize = sz;
@@ -62,7 +64,10 @@ namespace 收钱快报
         protected override void OnClick(EventArgs e)
         {
             if (IsControlFullyVisible(this))
-                Controls[0].Visible = !Controls[0].Visible;
+            {
+                if (Controls.Count > 0)
+                    Controls[0].Visible = !Controls[0].Visible;
+            }
             else
             {
                 Control cc = this;
@@ -100,7 +105,8 @@ namespace 收钱快报
                 Color co = 主题.边框颜色;
                 if (MouseEnter)
                     co = Color.DarkRed;
-                g.DrawPath(new Pen(co), myPath);
+                using (Pen pen = new Pen(co))
+                    g.DrawPath(pen, myPath);
             }
 
             //===================================标题栏背景
@@ -113,19 +119,23 @@ namespace 收钱快报
                 Color co = 主题.层颜色;
                 if (MouseEnter)
                     co = 主题.选择背景色;
-                g.FillPath(new SolidBrush(co), myPath2);
+                using (SolidBrush brush = new SolidBrush(co))
+                    g.FillPath(brush, myPath2);
             }
             //===================================标题栏文本
             myRect.Y = 3;
-            g.DrawString(
+            using (SolidBrush brush = new SolidBrush(主题.字体颜色))
+            using (StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+                g.DrawString(
      Text,
      Font,
-     new SolidBrush(主题.字体颜色),
+     brush,
      myRect,
-     new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center });
+     format);
 
             //===========================================标题栏和工作区连结线
-            g.DrawLine(new Pen(主题.边框颜色), 0, defheight, this.Width, defheight);
+            using (Pen pen = new Pen(主题.边框颜色))
+                g.DrawLine(pen, 0, defheight, this.Width, defheight);
 
         }
     }

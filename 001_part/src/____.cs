@@ -139,9 +139,9 @@ namespace 收钱快报
         public virtual byte[] 合成(String 内容)
         {
             String Url编码 = 功能函数.UrlEncode(内容);
-            String d = Url编码.Replace("+", " %2B");
+            String d = Url编码.Replace("+", "%20");
             d = d.Replace("*", "%2A");
-            d = d.Replace(" %7E", "~");
+            d = d.Replace("%7E", "~");
             try
             {
                 byte[] data = 下载数据(url + d);

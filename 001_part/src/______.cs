@@ -22,6 +22,10 @@ namespace 收钱快报
         public static Func<bool, bool> 主窗口类开启扫码提示服务;
         public static Func<bool> 合并收款码扫码通知;
         public static Func<BSocket, 消息类型, bool> 外部处理;
+        /// <summary>
+        /// How long 开启扫码通知服务 waits for the server's reply, and the receive loop for it to be read.
+        /// </summary>
+        public const int 答复等待毫秒 = 10 * 1000;
 
         private class 开启
         {
@@ -216,7 +220,7 @@ namespace 收钱快报
                     if (返回值消息类型 == 消息类型.收款码扫码通知)
                     {
                         ReadEvent.Set();
-                        reEvent.WaitOne();
+                        reEvent.WaitOne(答复等待毫秒);
                     }
                     break;
                 case 消息类型.关闭连接:
@@ -273,7 +277,9 @@ namespace 收钱快报
         {
             if (合并收款码扫码通知())
             {
-                功能函数.唯一后台线程(重新连接);
+                // The thread started here finds one running and goes on past this check.
+                if (功能函数.唯一后台线程(重新连接))
+                    return;
             }
             公共功能.提示("正在重新连接服务器");
             Thread.Sleep(60000);
@@ -286,8 +292,10 @@ namespace 收钱快报
         {
             if (b)
                 关闭定时关闭();
-            发送(消息类型.收款码扫码通知, b);
-            ReadEvent.WaitOne();
+            // A reply that came after an earlier call gave up is not taken for this one's.
+            ReadEvent.Reset();
+            if (!发送(消息类型.收款码扫码通知, b) || !ReadEvent.WaitOne(答复等待毫秒))
+                return "";
             var res = ReadString();
             reEvent.Set();
             return res;

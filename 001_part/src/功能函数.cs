@@ -85,13 +85,14 @@ namespace 收钱快报
         /// Runs the action on a background thread, unless a thread for the same method and target
         /// is still running.
         /// </summary>
-        public static void 唯一后台线程(Action 动作)
+        /// <returns>whether it started one</returns>
+        public static bool 唯一后台线程(Action 动作)
         {
             var 键 = new KeyValuePair<MethodInfo, object>(动作.Method, 动作.Target);
             lock (后台线程s)
             {
                 if (后台线程s.TryGetValue(键, out Thread 线程) && 线程.IsAlive)
-                    return;
+                    return false;
                 线程 = new Thread(() =>
                 {
                     try
@@ -106,6 +107,7 @@ namespace 收钱快报
                 后台线程s[键] = 线程;
                 线程.Start();
             }
+            return true;
         }
 
         /// <summary>

@@ -127,6 +127,13 @@ public class 进销存Tests
             Assert.StartsWith(前缀, 记录.商品);
             // 5 leaves a remainder of 1 that only the product priced 0 is below.
             Assert.True(Task.Run(() => 销售明细.处理收款(DateTime.Now, null, 5, 0)).Wait(5000));
+            // 4 is one product's price, and no cheaper products add up to it: each time that one.
+            for (var i = 0; i < 20; i++)
+            {
+                var 单品单号 = 基础功能.生成单号();
+                销售明细.处理收款(DateTime.Now, 单品单号, 4, 0);
+                Assert.StartsWith(前缀, Assert.Single(等明细(单品单号)).品名);
+            }
         }
         finally
         {

@@ -183,7 +183,8 @@ namespace 进销存
 
 		/// <summary>
 		/// This picks a product cheaper than the balance and recurses on the remainder until a
-		/// single product can match it. It returns an empty list when no combination works.
+		/// single product can match it. It returns an empty list when neither a single product nor
+		/// a combination works.
 		/// </summary>
 		private static List<商品> 选择商品(decimal 余额)
 		{
@@ -217,7 +218,8 @@ namespace 进销存
 					}
 				}
 			}
-			else
+			// The single product also serves when no combination covers the amount.
+			if (结果.Count == 0 && 单品商品 != null)
 			{
 				结果.Add(单品商品);
 			}

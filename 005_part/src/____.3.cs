@@ -209,7 +209,7 @@ namespace 进销存
                         }
                         //检查是否存在这样的条码
                         var 存在 = 查询商品(商品a.商品条码);
-                        if (存在 == null)
+                        if (存在 == null && !商品列表.Exists(item => item.商品条码 == 商品a.商品条码))
                             商品列表.Add(商品a);
                     }
                     #endregion
@@ -223,7 +223,8 @@ namespace 进销存
             }
             // Rows are written in one batch only after the whole file has been read.
             数据库.默认.InsertAll(商品列表);
-            商品清单.AddRange(商品列表);
+            // A new list takes the old one's place, so a search on the UI thread never sees it change.
+            商品清单 = 商品清单.Concat(商品列表).ToList();
             进销存.商品.更新(null);
             return true;
         }
@@ -238,6 +239,7 @@ namespace 进销存
                 if (导入商品(fs, Encoding.Default)) return;
                 if (导入商品(fs, Encoding.UTF8)) return;
             }
+            公共功能.提示("商品导入失败:" + 文件路径);
         }
         #region 数据结构
 

@@ -46,13 +46,12 @@ namespace 数据库
                 {
 
                     // A missing table or column is created from this class's properties, then the
-                    // update is retried once.
+                    // update is retried once; a row it does not find is inserted below.
                     if (ex.Message.Contains("no such") || ex.Message.Contains("no column"))
                     {
                         Type type = typeof(缓存图片);
                         默认.次要.CreateTables(type);
-                        默认.次要.Execute(sql, image, name);
-                        return;
+                        if (默认.次要.Execute(sql, image, name) == 1) return;
                     }
                 }
             }

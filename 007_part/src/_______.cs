@@ -32,6 +32,7 @@ public class 收钱快报窗口类 : 基础窗口类
             Font 提示字体 = new Font(this.Font.FontFamily, this.Font.Size * 0.8f);
             this.FontChanged += (o, e) =>
             {
+                提示字体.Dispose();
                 提示字体 = new Font(this.Font.FontFamily, this.Font.Size * 0.8f);
             };
 
@@ -39,13 +40,14 @@ public class 收钱快报窗口类 : 基础窗口类
             {
                 e.DrawBackground();
                 e.DrawBorder();
-                e.Graphics.DrawString(e.ToolTipText, 提示字体, Brushes.Black, new PointF(2, 2));
+                TextRenderer.DrawText(e.Graphics, e.ToolTipText, 提示字体, new Point(2, 2), Color.Black);
             };
             toolTip.Popup += (sender, e) =>
             {
                 var size = TextRenderer.MeasureText(toolTip.GetToolTip(e.AssociatedControl), 提示字体);
-                // Six pixels of extra height allow for the text being drawn at (2,2) inside the
-                // border.
+                // Six pixels of extra width and height allow for the text being drawn at (2,2)
+                // inside the border.
+                size.Width += 6;
                 size.Height += 6;
                 e.ToolTipSize = Size.Ceiling(size);
             };

@@ -9,9 +9,9 @@ public class 变量表达式
     }
     public 变量表达式(object 值) => 无需计算 = 值;
 
-    public 变量表达式(构造方法 类型, 包 包)
+    public 变量表达式(构造方法 构造函数, 包 包)
     {
-        构造函数 = 类型;
+        this.构造函数 = 构造函数;
         this.包 = 包;
     }
     public object Get()
@@ -30,7 +30,7 @@ public class 变量表达式
         包.Set((ulong)加法参数.加数, 加数);
         // The lambda reads both parameters back by the enum keys used when storing them, so each
         // key must match its Set call; the casts assume int values.
-        var 表达式 = new 变量表达式((座)=> ((int)座.Get((ulong)加法参数.被加数) + (int)座.Get((ulong)加法参数.加数)), 包);
+        var 表达式 = new 变量表达式((参数)=> ((int)参数.Get((ulong)加法参数.被加数) + (int)参数.Get((ulong)加法参数.加数)), 包);
 
         return (int)表达式.Get();
     }

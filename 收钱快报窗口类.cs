@@ -128,9 +128,9 @@ public class 收钱快报窗口类 : 基础窗口类
 
             // Only a single press starts a drag. A second press is left to the double-click
             // handler, which toggles the window size.
-            var doubleClick = e.Clicks == 1;
+            var 单击 = e.Clicks == 1;
 
-            if (doubleClick)
+            if (单击)
             {
                 if (e.Button == System.Windows.Forms.MouseButtons.Left)
                 {
@@ -180,11 +180,11 @@ public class 收钱快报窗口类 : 基础窗口类
                 // A job counts as a duplicate when it has the same method and target. The newer
                 // delegate replaces the old one in its slot, so it keeps its queue position, and
                 // false is returned.
-                var x = 空闲时事情s.FindIndex(A => A.Method == a.Method && A.Target == a.Target);
+                var 位置 = 空闲时事情s.FindIndex(已有 => 已有.Method == a.Method && 已有.Target == a.Target);
 
-                if (x >= 0)
+                if (位置 >= 0)
                 {
-                    空闲时事情s[x] = a;
+                    空闲时事情s[位置] = a;
                     return false;
                 }
             }

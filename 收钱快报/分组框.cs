@@ -38,18 +38,18 @@ namespace 收钱快报
         protected override void OnMouseEnter(EventArgs e)
         {
             this.Cursor = Cursors.Hand;
-            MouseEnter = true;
+            鼠标在上 = true;
             this.Invalidate();
             base.OnMouseEnter(e);
         }
-        bool MouseEnter = false;
+        bool 鼠标在上 = false;
 
         //===============================================================================
 
         protected override void OnMouseLeave(EventArgs e)
         {
             this.Cursor = Cursors.Default;
-            MouseEnter = false;
+            鼠标在上 = false;
             this.Invalidate();
             base.OnMouseLeave(e);
         }
@@ -103,7 +103,7 @@ namespace 收钱快报
             using (GraphicsPath myPath = GraphicsPathHelper.CreatePath(myRect, 12, GraphicsPathHelper.RoundStyle.Top, false))
             {
                 Color co = 主题.边框颜色;
-                if (MouseEnter)
+                if (鼠标在上)
                     co = Color.DarkRed;
                 using (Pen pen = new Pen(co))
                     g.DrawPath(pen, myPath);
@@ -117,7 +117,7 @@ namespace 收钱快报
             using (GraphicsPath myPath2 = GraphicsPathHelper.CreatePath(myRect, 12, GraphicsPathHelper.RoundStyle.Top, false))
             {
                 Color co = 主题.层颜色;
-                if (MouseEnter)
+                if (鼠标在上)
                     co = 主题.选择背景色;
                 using (SolidBrush brush = new SolidBrush(co))
                     g.FillPath(brush, myPath2);

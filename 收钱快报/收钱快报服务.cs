@@ -13,7 +13,7 @@ namespace 收钱快报
         public static Action 完成扫码;
         public static Action 取消付款;
         private 消息类型 返回值消息类型;
-        public EventWaitHandle reEvent = new EventWaitHandle(false, EventResetMode.AutoReset);
+        public EventWaitHandle ReadDoneEvent = new EventWaitHandle(false, EventResetMode.AutoReset);
         public EventWaitHandle ReadEvent = new EventWaitHandle(false, EventResetMode.AutoReset);
 
         public static 收钱快报服务 def = new 收钱快报服务();
@@ -220,7 +220,7 @@ namespace 收钱快报
                     if (返回值消息类型 == 消息类型.收款码扫码通知)
                     {
                         ReadEvent.Set();
-                        reEvent.WaitOne(答复等待毫秒);
+                        ReadDoneEvent.WaitOne(答复等待毫秒);
                     }
                     break;
                 case 消息类型.关闭连接:
@@ -297,7 +297,7 @@ namespace 收钱快报
             if (!发送(消息类型.收款码扫码通知, b) || !ReadEvent.WaitOne(答复等待毫秒))
                 return "";
             var res = ReadString();
-            reEvent.Set();
+            ReadDoneEvent.Set();
             return res;
         }
 

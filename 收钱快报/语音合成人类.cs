@@ -270,16 +270,16 @@ namespace 收钱快报
         public static Type 获取模块类型(String 模块路径, 
             String 对象类型)
         {
-            System.Reflection.Assembly ass = System.Reflection.Assembly.UnsafeLoadFrom(模块路径);
-            Type 类型 = ass.GetType(对象类型);
+            System.Reflection.Assembly 程序集 = System.Reflection.Assembly.UnsafeLoadFrom(模块路径);
+            Type 类型 = 程序集.GetType(对象类型);
             return 类型;
         }
 
         public static Object 执行对象方法(String 模块路径, String 对象类型, String 方法名称, Object[] 参数列表)
         {
-            System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile(模块路径);
-            Type 类型 = ass.GetType(对象类型);
-            Object obj = ass.CreateInstance(对象类型);
+            System.Reflection.Assembly 程序集 = System.Reflection.Assembly.LoadFile(模块路径);
+            Type 类型 = 程序集.GetType(对象类型);
+            Object obj = 程序集.CreateInstance(对象类型);
             System.Reflection.MethodInfo method = 类型.GetMethod(方法名称);
             return method.Invoke(obj, 参数列表);
         }

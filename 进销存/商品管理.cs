@@ -24,7 +24,7 @@ namespace 进销存
         private static List<商品> 商品清单 { get; set; }
 
         /// <summary>
-        /// 根据商品Id查询商品
+        /// 根据商品条码查询商品
         /// </summary>
         /// <param name="商品条码"></param>
         /// <returns></returns>
@@ -54,18 +54,18 @@ namespace 进销存
 
         public static void 导入商品()
         {
-            OpenFileDialog F = new OpenFileDialog() { FileName = "*.csv;*.txt", Title = "商品信息" };
-            F.ShowDialog();
+            OpenFileDialog 对话框 = new OpenFileDialog() { FileName = "*.csv;*.txt", Title = "商品信息" };
+            对话框.ShowDialog();
             // If the dialog is cancelled, FileName keeps the wildcard pattern, which is not an
             // existing file, so nothing is imported.
-            if (!File.Exists(F.FileName))
+            if (!File.Exists(对话框.FileName))
             {
                 return;
             }
             // The file is parsed on a background thread so the screen stays responsive.
             功能函数.唯一后台线程(() =>
             {
-                导入商品(F.FileName);
+                导入商品(对话框.FileName);
             });
         }
 
@@ -186,11 +186,11 @@ namespace 进销存
                         if (拼音码列 != -1)
                             商品a.拼音码 = 项s[拼音码列];
                         if (价格列 != -1)
-                            商品a.商品价格 = n(价格列);
+                            商品a.商品价格 = 取金额(价格列);
                         if (会员价列 != -1)
-                            商品a.商品会员价 = n(会员价列);
+                            商品a.商品会员价 = 取金额(会员价列);
                         if (进货价列 != -1)
-                            商品a.商品进货价 = n(进货价列);
+                            商品a.商品进货价 = 取金额(进货价列);
                         if (单位列 != -1)
                             商品a.单位 = 项s[单位列];
                         if (规格列 != -1)
@@ -202,7 +202,7 @@ namespace 进销存
                         if (品牌列 != -1)
                             商品a.品牌 = 项s[品牌列];
                         // Prices that do not parse become 0.
-                        decimal n(int 索引)
+                        decimal 取金额(int 索引)
                         {
                             decimal.TryParse(项s[索引], out decimal parse);
                             return parse;

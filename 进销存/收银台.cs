@@ -43,8 +43,8 @@ namespace 进销存
 			else
 			{
 				选择商品listBox.Show();
-				var 查询的商品Id = 商品管理.查找商品(输入框.Text);
-				foreach (var 商品 in 查询的商品Id)
+				var 查询的商品 = 商品管理.查找商品(输入框.Text);
+				foreach (var 商品 in 查询的商品)
 				{
 					选择商品listBox.Items.Add(商品);
 				}

@@ -14,7 +14,7 @@ namespace 进销存
 	public class 每日销售报表
 	{
 		/// <summary>
-		/// 每日销售情况总结表
+		/// 日期
 		/// </summary>
 		private DateTime 日期 { get; set; }
 		/// <summary>

@@ -24,7 +24,6 @@ public class 收钱快报窗口类 : 基础窗口类
              * http://stackoverflow.com/questions/8856055/change-font-and-review-the-size-of-ttm-getdelaytime-tooltip 
              * 
              */
-            ToolTip toolTip = this.toolTip;
             toolTip.BackColor = Color.LightYellow;
             toolTip.ForeColor = Color.CadetBlue;
             toolTip.OwnerDraw = true;
@@ -54,7 +53,7 @@ public class 收钱快报窗口类 : 基础窗口类
 
         }
 
-        Icon = (System.Drawing.Icon)windows.Properties.Resources.favicon_201802230234064;
+        Icon = windows.Properties.Resources.favicon_201802230234064;
         this.Font = 收钱快报.主题.字体;
         this.ResumeLayout();
     }
@@ -135,9 +134,9 @@ public class 收钱快报窗口类 : 基础窗口类
                 if (e.Button == System.Windows.Forms.MouseButtons.Left)
                 {
                     ReleaseCapture();
-                    // ReleaseCapture frees the mouse from the pressed control, then SC_MOVE + 2
+                    // ReleaseCapture frees the mouse from the pressed control, then SC_MOVE + HTCAPTION
                     // lets the system drag the top-level window as though its caption were held.
-                    SendMessage(control.TopLevelControl.Handle, WM_SYSCOMMAND, SC_MOVE + 2, 0);
+                    SendMessage(control.TopLevelControl.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
                 }
             }
         }

@@ -1,4 +1,3 @@
-using 基础功能;
 using 收钱快报;
 using System;
 using System.Data.SqlClient;
@@ -13,7 +12,6 @@ using System.ServiceModel.Channels;
 using System.IO.Ports;
 using System.Net.Sockets;
 using System.ServiceModel.Dispatcher;
-using UIAutomationClient;
 using System.Management.Instrumentation;
 using 服务端;
 namespace 收钱快报 {

@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using 收钱快报.ServiceReference2;
 
-namespace 基础功能 { }
-namespace UIAutomationClient { }
-
 namespace 收钱快报
 {
     public static class 公共功能

@@ -74,9 +74,8 @@ namespace 收钱快报
                 for (; ; )
                 {
                     (cc.Parent as ScrollableControl)?.ScrollControlIntoView(cc);
-                    Control t = cc.Parent;
-                    cc = t;
-                    if (t == null)
+                    cc = cc.Parent;
+                    if (cc == null)
                         break;
                 }
             }

@@ -86,7 +86,7 @@ namespace 收钱快报
         {
             收钱快报服务.def.保持连接();
             while (!收钱快报服务.主窗口类开启扫码提示服务(true))
-                Thread.Sleep(3000);
+                Thread.Sleep(CSocket.重连间隔毫秒);
             收钱快报服务.def.获取时间Now(DateTime.Now);
             while (true)
             {

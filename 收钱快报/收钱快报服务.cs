@@ -44,7 +44,7 @@ namespace 收钱快报
         public override bool 发送(byte[] bs)
         {
             活动();
-            if (base.发送(bs) == true)
+            if (base.发送(bs))
                 return true;
             创建连接();
             return base.发送(bs);
@@ -284,7 +284,7 @@ namespace 收钱快报
             公共功能.提示("正在重新连接服务器");
             Thread.Sleep(60000);
             while (!主窗口类开启扫码提示服务(true))
-                Thread.Sleep(3000);
+                Thread.Sleep(重连间隔毫秒);
             公共功能.提示("成功连接服务器");
         }
 

@@ -94,7 +94,7 @@ namespace 收钱快报
             set
             {
                 合成方法 = null;
-                if (百度语音合成.播报人编号词典.TryGetValue(value, out _名称) == true)
+                if (百度语音合成.播报人编号词典.TryGetValue(value, out _名称))
                 {
                     合成方法 = new 百度语音合成 { 播报人 = this }; 重置();
                 }
@@ -212,7 +212,7 @@ namespace 收钱快报
             byte[] data = new WebClient().DownloadData(url);
             if (data.Length < 1024)
                 return null;
-            return (data);
+            return data;
         }
 
         public override void 更新tok()

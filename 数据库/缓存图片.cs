@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using 数据库;
 using System.Drawing;
-using 数据库;
 /// <summary>
 /// 存储在本地的图片,如下载的Banner图
 /// </summary>
@@ -49,8 +47,7 @@ namespace 数据库
                     // update is retried once; a row it does not find is inserted below.
                     if (ex.Message.Contains("no such") || ex.Message.Contains("no column"))
                     {
-                        Type type = typeof(缓存图片);
-                        默认.次要.CreateTables(type);
+                        默认.次要.CreateTables(typeof(缓存图片));
                         if (默认.次要.Execute(sql, image, name) == 1) return;
                     }
                 }
@@ -86,8 +83,7 @@ namespace 数据库
                 // returns null.
                 if (ex.Message.Contains("no such") || ex.Message.Contains("no column"))
                 {
-                    Type type = typeof(缓存图片);
-                    默认.次要.CreateTables(type);
+                    默认.次要.CreateTables(typeof(缓存图片));
                 }
             }
             return null;

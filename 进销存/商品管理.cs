@@ -32,8 +32,7 @@ namespace 进销存
         {
             // Returns the first product with this barcode, or null if there is none. Rows whose
             // barcode did not parse are stored with barcode 0.
-            var 商品信息 = 商品清单.Find(item => item.商品条码 == 商品条码);
-            return 商品信息;
+            return 商品清单.Find(item => item.商品条码 == 商品条码);
         }
 
         /// <summary>
@@ -43,11 +42,9 @@ namespace 进销存
         /// <returns></returns>
         public static List<商品> 查找商品(string 内容)
         {
-            var 查询结果 = new List<商品>();
             // This is a case-sensitive substring match on the name. An empty 内容 matches every
             // product.
-            查询结果.AddRange(商品清单.FindAll(item => item.商品名称.Contains(内容)));
-            return 查询结果;
+            return 商品清单.FindAll(item => item.商品名称.Contains(内容));
 
         }
 

@@ -18,7 +18,7 @@ namespace 收钱快报
         //=============================================================================== 
 
         /// <summary>
-        /// 当父控件的字体发生变化时发生 Paren 
+        /// 当父控件的字体发生变化时发生
         /// </summary>
         protected override void OnParentFontChanged(EventArgs e)
         {

@@ -94,9 +94,7 @@ namespace 收钱快报
                 {
                 }
                 if (!一直保持连接 && 关闭dateTime <= DateTime.Now) return;
-                {
-                    创建连接();
-                }
+                创建连接();
             }
         }
 
